@@ -1,5 +1,5 @@
 // Stand-in for the Android device, the Mono.Android classes that MainActivity calls and the
-// Plugin.FacebookClient package (NuGet lacks it): called members only. It prints what reaches the device.
+// Plugin.FacebookClient package (NuGet lacks it): called members only; it prints what reaches the device.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,7 +53,7 @@ namespace Android.Webkit
         public void SetWebViewClient(WebViewClient client) => this.client = client;
         public void LoadUrl(string url) => Console.WriteLine("LoadUrl " + url);
 
-        // A page line: a script call such as CSharp.ShareLink('url'), or a link.
+        // A page line: a script call like CSharp.ShareLink('url'), or a link.
         public void Play(string line)
         {
             var call = Regex.Match(line, @"^(\w+)\.(\w+)\('(.*)'\)$");
