@@ -6,6 +6,7 @@ namespace Aldevio
         {
             public const int webView = 0x7f050000;
         }
+
         public class Layout
         {
             public const int activity_main = 0x7f030000;
