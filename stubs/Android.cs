@@ -1,11 +1,6 @@
-// Stand-in for the Android device, the Mono.Android classes that MainActivity calls and the
-// Plugin.FacebookClient package (NuGet lacks it): called members only; it prints what reaches the device.
-using System;
-using System.Collections.Generic;
-using System.Linq;
+// Stand-in for the Android device and Plugin.FacebookClient: prints what reaches the device.
 using System.Reflection;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
 
 namespace Java.Lang { public class Object { } }
 namespace Java.Interop { public class ExportAttribute : Attribute { } }
@@ -53,7 +48,6 @@ namespace Android.Webkit
         public void SetWebViewClient(WebViewClient client) => this.client = client;
         public void LoadUrl(string url) => Console.WriteLine("LoadUrl " + url);
 
-        // A page line: a script call like CSharp.ShareLink('url'), or a link.
         public void Play(string line)
         {
             var call = Regex.Match(line, @"^(\w+)\.(\w+)\('(.*)'\)$");
@@ -87,7 +81,6 @@ namespace Android.App
 
         public T FindViewById<T>(int id) where T : Views.View, new() => (T)(views.TryGetValue(id, out var view) ? view : views[id] = new T());
 
-        // Starts the launcher activity, then plays each input line on its WebView.
         public static void Main()
         {
             var activity = (Activity)Activator.CreateInstance(typeof(Activity).Assembly.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true));
