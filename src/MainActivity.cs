@@ -34,7 +34,7 @@ namespace Aldevio
             webViewActivity.Settings.JavaScriptEnabled = true;
             webViewActivity.AddJavascriptInterface(new MyJSInterface(this), "CSharp");
             webViewActivity.SetWebViewClient(new HybridWebViewClient());
-            webViewActivity.LoadUrl("http://www.aldevio.example/home/");
+            webViewActivity.LoadUrl("https://www.aldevio.example/home/");
         }
 
         //Get Position
@@ -76,7 +76,11 @@ namespace Aldevio
                 string hybrid = "hybrid:";
                 if (!url.StartsWith(hybrid))
                 {
-                    return false;
+                    if (url.StartsWith("https://www.aldevio.example/"))
+                    {
+                        return false;
+                    }
+                    webView.Context.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(url)));
                 }
                 return true;
             }
@@ -94,8 +98,14 @@ namespace Aldevio
             [JavascriptInterface]
             public async void ShareLink(string  data)
             {
-                var content = new Plugin.FacebookClient.FacebookShareLinkContent("", new System.Uri(data));
-                var response = await Plugin.FacebookClient.CrossFacebookClient.Current.ShareAsync(content);
+                try
+                {
+                    var content = new Plugin.FacebookClient.FacebookShareLinkContent("", new System.Uri(data));
+                    var response = await Plugin.FacebookClient.CrossFacebookClient.Current.ShareAsync(content);
+                }
+                catch
+                {
+                }
 
             }
 

@@ -6,7 +6,7 @@ namespace Java.Lang { public class Object { } }
 namespace Java.Interop { public class ExportAttribute : Attribute { } }
 namespace Android.Runtime { public class GeneratedEnumAttribute : Attribute { } }
 namespace Android.OS { public class Bundle { } }
-namespace Android.Views { public class View { } }
+namespace Android.Views { public class View { public Content.Context Context; } }
 namespace Android.Util { }
 namespace Android.Widget { }
 
@@ -79,7 +79,7 @@ namespace Android.App
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Content.Intent data) { }
         public void SetContentView(int layoutResID) { }
 
-        public T FindViewById<T>(int id) where T : Views.View, new() => (T)(views.TryGetValue(id, out var view) ? view : views[id] = new T());
+        public T FindViewById<T>(int id) where T : Views.View, new() => (T)(views.TryGetValue(id, out var view) ? view : views[id] = new T { Context = this });
 
         public static void Main()
         {
