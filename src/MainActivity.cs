@@ -30,11 +30,11 @@ namespace Aldevio
 
             ActionBar.Hide();
 
-            var webViewActivity = FindViewById<WebView>(Resource.Id.webView);
-            webViewActivity.Settings.JavaScriptEnabled = true;
-            webViewActivity.AddJavascriptInterface(new MyJSInterface(this), "CSharp");
-            webViewActivity.SetWebViewClient(new HybridWebViewClient());
-            webViewActivity.LoadUrl("https://www.aldevio.example/home/");
+            var webView = FindViewById<WebView>(Resource.Id.webView);
+            webView.Settings.JavaScriptEnabled = true;
+            webView.AddJavascriptInterface(new MyJSInterface(this), "CSharp");
+            webView.SetWebViewClient(new HybridWebViewClient());
+            webView.LoadUrl("https://www.aldevio.example/home/");
         }
 
         //Get Position
