@@ -101,7 +101,7 @@ namespace Aldevio
                 try
                 {
                     var content = new Plugin.FacebookClient.FacebookShareLinkContent("", new System.Uri(data));
-                    var response = await Plugin.FacebookClient.CrossFacebookClient.Current.ShareAsync(content);
+                    await Plugin.FacebookClient.CrossFacebookClient.Current.ShareAsync(content);
                 }
                 catch
                 {
